@@ -858,7 +858,7 @@ namespace form
 				GameForm.DebugCode = 80926;
 				// The footprint shapes are as follows. Katati 1 spans base-2..base+1 in X and
 				// base-1..base+1 in Y. Katati 2 spans base-1..base+1 in X and base-2..base+1 in Y.
-				// Katati 3 spans base-1..base+2 in both X and Y.
+				// Katati 3 spans base-2..base+1 in both X and Y.
 				if (katati == 1) {
 					width = 4;
 					height = 3;
@@ -872,8 +872,8 @@ namespace form
 				} else if (katati == 3) {
 					width = 4;
 					height = 4;
-					offX = 0;
-					offY = 0;
+					offX = -1;
+					offY = -1;
 				}
 				GameForm.DebugCode = 80927;
 				int ix = 0;

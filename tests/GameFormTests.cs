@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using form;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]

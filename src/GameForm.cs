@@ -58,15 +58,16 @@ namespace form
 				// to 4 record how the cell was entered: 1 by +Y, 2 by -X, 3 by -Y, 4 by +X. The
 				// trace-back depends on these exact values.
 				sbyte[][] routeMap = java.util.JTool.MakeArray<sbyte[][]>(new int[] { GameForm.MapMaxX, GameForm.MapMaxY });
-				// Each queue entry is a moving search head, not a single visited cell. The 1224
-				// capacity and the sbyte coordinates require map coordinates of 127 or less and at
-				// most 1224 heads in one search.
-				sbyte[] queueX = new sbyte[ 1224 ];
-				sbyte[] queueY = new sbyte[ 1224 ];
-				sbyte[] queueDone = new sbyte[ 1224 ];
+				// Each queue entry is a moving search head, not a single visited cell. The sbyte
+				// coordinates require map coordinates of 127 or less. A head is queued for each free
+				// side of every cell entered, up to three a cell besides the start's, so the queue
+				// holds four for each of the 1224 cells of the 36 x 34 map.
+				sbyte[] queueX = new sbyte[ 1224 * 4 ];
+				sbyte[] queueY = new sbyte[ 1224 * 4 ];
+				sbyte[] queueDone = new sbyte[ 1224 * 4 ];
 				// A nonzero wait makes a head skip that many passes. Heads seeded from a building
 				// footprint start one pass late.
-				sbyte[] queueWait = new sbyte[ 1224 ];
+				sbyte[] queueWait = new sbyte[ 1224 * 4 ];
 				GameForm.DebugCode = 753;
 				// One head is seeded at the start cell for each walkable neighbour. This lets up
 				// to four branches leave the start in the same pass.

@@ -111,6 +111,13 @@ namespace form.Tests
 				GameForm.SchoolCar[2] = 0;
 				GameForm.SchoolCar[4] = 1;
 				Assert.Equal(1, form.HumanRoadMode());
+				// Open ground over the whole town, crossed in mode 1.
+				for (int x = 2; x <= 33; x++) {
+					for (int y = 2; y <= 31; y++) {
+						GameForm.MapIndex[x][y] = 2;
+					}
+				}
+				Assert.Equal(0, form.SerchRoad(0, 2, 2, 33, 31, 0, 0, 1));
 			}
 		}
 

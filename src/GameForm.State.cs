@@ -29,7 +29,6 @@ namespace form
 		};
 		// The town, empty at the start. MapIndex: 0 nothing, 1 road, 2 open ground, 3 building.
 		// MapData: a building cell's building number, on a road 120 to 139 for a road object.
-		// The route search's queue is sized for these 36 x 34 cells.
 		public static int MapMaxX = 36;
 		public static int MapMaxY = 34;
 		public static sbyte[][] MapIndex = java.util.JTool.MakeArray<sbyte[][]>(new int[] { GameForm.MapMaxX, GameForm.MapMaxY });

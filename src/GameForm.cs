@@ -61,13 +61,14 @@ namespace form
 				// Each queue entry is a moving search head, not a single visited cell. The sbyte
 				// coordinates require map coordinates of 127 or less. A head is queued for each free
 				// side of every cell entered, up to three a cell besides the start's, so the queue
-				// holds four for each of the 1224 cells of the 36 x 34 map.
-				sbyte[] queueX = new sbyte[ 1224 * 4 ];
-				sbyte[] queueY = new sbyte[ 1224 * 4 ];
-				sbyte[] queueDone = new sbyte[ 1224 * 4 ];
+				// holds four for each cell of the map.
+				int queueSize = GameForm.MapMaxX * GameForm.MapMaxY * 4;
+				sbyte[] queueX = new sbyte[ queueSize ];
+				sbyte[] queueY = new sbyte[ queueSize ];
+				sbyte[] queueDone = new sbyte[ queueSize ];
 				// A nonzero wait makes a head skip that many passes. Heads seeded from a building
 				// footprint start one pass late.
-				sbyte[] queueWait = new sbyte[ 1224 * 4 ];
+				sbyte[] queueWait = new sbyte[ queueSize ];
 				GameForm.DebugCode = 753;
 				// One head is seeded at the start cell for each walkable neighbour. This lets up
 				// to four branches leave the start in the same pass.

@@ -5,12 +5,12 @@ namespace form
 {
     public partial class GameForm : MyFormBase
     {
-        public string JComma(int iJG, int TPos)
+        public string JComma(int TValue, int TPos)
         {
-            StringBuilder strJG = new StringBuilder(JString.ValueOf(iJG));
+            StringBuilder strValue = new StringBuilder(JString.ValueOf(TValue));
             // TPos counts digits from the left: 1234 with 2 gives "12.34".
-            strJG.Insert(TPos, ".");
-            return strJG.ToString();
+            strValue.Insert(TPos, ".");
+            return strValue.ToString();
         }
         internal static string JClass(int TClass)
         {

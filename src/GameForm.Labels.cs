@@ -31,7 +31,7 @@ namespace form
             }
             else
             {
-                strC = LT("<0>年生", (long)((TClass / 10) + 1));
+                strC = LT("<0>年生", (TClass / 10) + 1);
             }
             return strC;
         }

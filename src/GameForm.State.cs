@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace form
 {
-	public partial class GameForm : form.MyFormBase
+	public partial class GameForm : MyFormBase
 	{
 		public static int DebugCode = 0;
 		// Building types: 0 house, 1 shop, 2 office, 3 factory, 4 department store, 5 temple,

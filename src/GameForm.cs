@@ -2,7 +2,7 @@ using System;
 
 namespace form
 {
-	public partial class GameForm : form.MyFormBase
+	public partial class GameForm : MyFormBase
 	{
 		/// <summary>
 		/// Returns 1 when the cell is walkable for this mode and 0 otherwise. Mode 0 accepts only
